@@ -90,6 +90,7 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             LayerMask.Reset();
             Physics2D.touching.Clear();
+            Social.Reset();
         }
 
         static void Send(string message, object arg, bool editOnly)
