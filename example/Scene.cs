@@ -145,28 +145,15 @@ public static class Scene
         game.ReviveLevel = MakeLevel("ReviveLevel", 0, 3f);
 
         Level ring = MakeLevel("Ring", 0, 4f);
-        ArcMaker arc = ring.ObstacleParent.gameObject.AddComponent<ArcMaker>();
-        ring.ObstacleParent.localPosition = new Vector3(0f, 2f, 0f);
-        arc.Original = prefabs[(int)SHAPE.CIRCLE];
-        arc.amount = 8;
-        arc.spread = 45;
-        arc.fromCenter = 1.5f;
-        arc.scale = 0.4f;
+        Ring(ring, prefabs[(int)SHAPE.CIRCLE], 2f, 8, 45, 1.5f, 0.4f);
 
         Level wallRing = MakeLevel("WallRing", 1, 5f);
-        ArcMaker wallArc = wallRing.ObstacleParent.gameObject.AddComponent<ArcMaker>();
-        wallRing.ObstacleParent.localPosition = new Vector3(0f, 2.5f, 0f);
-        wallArc.Original = prefabs[(int)SHAPE.BOX];
-        wallArc.amount = 6;
-        wallArc.spread = 60;
-        wallArc.fromCenter = 2f;
-        wallArc.scale = 0.8f;
+        ArcMaker wallArc = Ring(wallRing, prefabs[(int)SHAPE.BOX], 2.5f, 6, 60, 2f, 0.8f);
         wallArc.faceOut = true;
         wallArc.IsWall = true;
 
         Level grid = MakeLevel("Grid", 2, 3.5f);
-        WallMaker wall = grid.ObstacleParent.gameObject.AddComponent<WallMaker>();
-        grid.ObstacleParent.localPosition = new Vector3(0f, 0.5f, 0f);
+        WallMaker wall = Tool<WallMaker>(grid, 0.5f);
         wall.Original = prefabs[(int)SHAPE.SQUARE];
         wall.col = 3;
         wall.row = 3;
@@ -177,8 +164,7 @@ public static class Scene
         wall.shift = true;
 
         Level layers = MakeLevel("Layers", 3, 5f);
-        LayerMaker layer = layers.ObstacleParent.gameObject.AddComponent<LayerMaker>();
-        layers.ObstacleParent.localPosition = new Vector3(0f, 5f, 0f);
+        LayerMaker layer = Tool<LayerMaker>(layers, 5f);
         layer.Original = prefabs[(int)SHAPE.MINUS];
         layer.Layers = 4;
         layer.layerHeight = 0.3f;
@@ -219,6 +205,24 @@ public static class Scene
         group.sepLevels[0].levels = new Level[] { ring, grid, triggers };
         group.sepLevels[1].levels = new Level[] { wallRing, layers, spawner };
         game.levelGroup = group;
+    }
+
+    // An editor tool lays out a level's obstacles as the children of its ObstacleParent.
+    static T Tool<T>(Level level, float y) where T : Component, new()
+    {
+        level.ObstacleParent.localPosition = new Vector3(0f, y, 0f);
+        return level.ObstacleParent.gameObject.AddComponent<T>();
+    }
+
+    static ArcMaker Ring(Level level, ObstacleObject original, float y, int amount, int spread, float fromCenter, float scale)
+    {
+        ArcMaker arc = Tool<ArcMaker>(level, y);
+        arc.Original = original;
+        arc.amount = amount;
+        arc.spread = spread;
+        arc.fromCenter = fromCenter;
+        arc.scale = scale;
+        return arc;
     }
 
     static ObstacleObject Obstacle(SHAPE shape)
