@@ -1,6 +1,6 @@
 /*
  * Stand-in for Unity's player loop and its static services (Time, Application, Input, Screen,
- * Camera, PlayerPrefs, LayerMask, Debug, Cursor). Engine is this stand-in's own API for the host:
+ * Camera, PlayerPrefs, LayerMask, Cursor). Engine is this stand-in's own API for the host:
  * it runs frames of 1/60 s, sends OnApplicationFocus and clears the scene. Nothing is drawn.
  */
 using System;
@@ -141,14 +141,6 @@ namespace UnityEngine
         public static void OpenURL(string url)
         {
             Console.WriteLine("[URL opened] " + url);
-        }
-    }
-
-    public static class Debug
-    {
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
         }
     }
 

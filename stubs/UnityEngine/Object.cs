@@ -18,11 +18,6 @@ namespace UnityEngine
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
@@ -123,10 +118,6 @@ namespace UnityEngine
         internal List<Component> components = new List<Component>();
         public int layer;
         public bool activeSelf = true;
-
-        public GameObject() : this("GameObject")
-        {
-        }
 
         public GameObject(string name, params Type[] componentTypes) : this(name, Array.IndexOf(componentTypes, typeof(RectTransform)) >= 0 ? typeof(RectTransform) : typeof(Transform), false)
         {
