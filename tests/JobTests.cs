@@ -139,11 +139,7 @@ public class JobTests
     public void ReviveKeepsTheScoreAndStartsOnTheReviveLevel()
     {
         Game game = TestScene.Start();
-        game.MenuPlayPressed();
-        Input.Hold(540f, 500f);
-        Engine.Run(5f);
-        Die(game);
-        Input.Release();
+        DieAfterTheTutorial(game);
         string score = game.GameScoreText.text;
         Assert.Equal("1/6", game.GameLevelText.text);
         game.ReviveLevel.transform.position = new Vector3(0f, -20f, 0f);
@@ -227,11 +223,7 @@ public class JobTests
     public void LeaderboardShowsTheBests()
     {
         Game game = TestScene.Start();
-        game.MenuPlayPressed();
-        Input.Hold(540f, 500f);
-        Engine.Run(5f);
-        Die(game);
-        Input.Release();
+        DieAfterTheTutorial(game);
         string score = game.GameScoreText.text;
         string output = TestScene.Output(() => game.MenuLeaderBoardPressed());
         Assert.Contains("  leaderboard_score: " + score + Environment.NewLine, output);
@@ -313,6 +305,16 @@ public class JobTests
         Hit(game);
         Engine.Run(2.5f);
         Assert.Equal(Game.GameState.GAME_OVER, game.CurrentState);
+    }
+
+    // Holds the shield over the player through the tutorial, then lets the next obstacle in.
+    static void DieAfterTheTutorial(Game game)
+    {
+        game.MenuPlayPressed();
+        Input.Hold(540f, 500f);
+        Engine.Run(5f);
+        Die(game);
+        Input.Release();
     }
 
     static Text Floor(Game game, string number)
