@@ -14,7 +14,7 @@ namespace UnityEngine
     {
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<Component> components = new List<Component>();
-        static Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
+        static Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static double fixedTime;
 
         public const float FrameTime = 1f / 60f;
@@ -108,7 +108,7 @@ namespace UnityEngine
         // Finds a message by name, whatever its visibility, as Unity does.
         internal static void Call(MonoBehaviour b, string message, object arg)
         {
-            string key = b.GetType().FullName + "." + message;
+            (Type, string) key = (b.GetType(), message);
             MethodInfo method;
             if (!messages.TryGetValue(key, out method))
             {
