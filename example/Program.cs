@@ -27,7 +27,7 @@ public static class Program
             {
                 Run(game, words);
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is System.Reflection.TargetParameterCountException)
             {
                 Console.WriteLine("commands: wait S | touch X Y | release | key NAME | click METHOD [ARG] | focus true|false");
             }
@@ -55,7 +55,7 @@ public static class Program
                 break;
             case "click":
                 object[] arg = words.Length > 2 ? new object[] { bool.Parse(words[2]) } : null;
-                typeof(Game).GetMethod(words[1]).Invoke(game, arg);
+                (typeof(Game).GetMethod(words[1]) ?? throw new ArgumentException(words[1])).Invoke(game, arg);
                 break;
             case "focus":
                 Engine.SendFocus(bool.Parse(words[1]));
