@@ -26,7 +26,6 @@ namespace UnityEngine
             Transform t = copy.transform;
             t.localPosition = source.transform.position;
             t.angle = source.transform.WorldAngle();
-            t.localScale = source.transform.localScale;
             copy.name = source.name + "(Clone)";
 
             foreach (KeyValuePair<object, object> pair in map)
