@@ -353,7 +353,7 @@ public class Game : MonoBehaviour
 
         if (CurrentState == GameState.DEATH)
         {
-            deathTimer -= Time.deltaTime / Time.timeScale;
+            deathTimer -= Time.unscaledDeltaTime;
 
             if (deathTimer <= 0.5f && adoncedeath)
             {

@@ -32,9 +32,9 @@ public class uiTimer : MonoBehaviour {
     void Update(){
         if (cd > 0){
             if (Game.doTimer){
-                // Dividing by timeScale makes the count run in real time, whatever the game's time
+                // The unscaled frame time makes the count run in real time, whatever the game's time
                 // scale.
-                cd = Mathf.Max(0, cd - Time.deltaTime / Time.timeScale);
+                cd = Mathf.Max(0, cd - Time.unscaledDeltaTime);
             }
             timerEdge.fillAmount = cd / startCD;
             int amt = Mathf.FloorToInt(cd);

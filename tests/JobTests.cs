@@ -183,6 +183,15 @@ public class JobTests
         Assert.Equal(Game.GameState.MENU, game.CurrentState);
         Assert.Equal("0", game.GameScoreText.text);
         Assert.Equal("2", game.gameHighScore.MenuAttemptsText.text);
+
+        // Paused at a time scale of zero, both countdowns still run in real time.
+        game.MenuPlayPressed();
+        Hit(game);
+        Time.timeScale = 0f;
+        Engine.Run(2.6f);
+        Assert.Equal(Game.GameState.GAME_OVER, game.CurrentState);
+        Engine.Run(10f);
+        Assert.Equal(Game.GameState.MENU, game.CurrentState);
     }
 
     [Fact]

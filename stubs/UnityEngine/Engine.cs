@@ -47,6 +47,7 @@ namespace UnityEngine
                     Call(b, "Start", null);
                 }
             }
+            Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.timeSinceLevelLoad += Time.deltaTime;
             fixedTime += Time.deltaTime;
@@ -81,6 +82,7 @@ namespace UnityEngine
             fixedTime = 0;
             Time.timeScale = 1f;
             Time.deltaTime = 0f;
+            Time.unscaledDeltaTime = 0f;
             Time.timeSinceLevelLoad = 0f;
             Application.isEditor = false;
             Application.isPlaying = true;
@@ -126,6 +128,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime;
+        public static float unscaledDeltaTime;
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
         public static float timeSinceLevelLoad;
