@@ -679,7 +679,7 @@ public class Game : MonoBehaviour
             {
                 for (int i = 0; i < clrLength; i++)
                 {
-                    int ra = UnityEngine.Random.Range(0, clrLength);
+                    int ra = UnityEngine.Random.Range(i, clrLength);
 
                     Color temc = Colors[i];
                     Colors[i] = Colors[ra];

@@ -71,7 +71,7 @@ public class LevelGroup : MonoBehaviour
                 {
                     for (int t = 0; t < len; t++)
                     {
-                        int r = Random.Range(0, len);
+                        int r = Random.Range(t, len);
                         Level tmp = levels[t];
                         levels[t] = levels[r];
                         levels[r] = tmp;

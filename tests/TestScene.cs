@@ -10,7 +10,7 @@ public static class TestScene
     {
         PlayerPrefs.path = Path.GetTempFileName();
         Game.doTimer = true;
-        UnityEngine.Random.InitState(1);
+        UnityEngine.Random.InitState(7);
         Game game = Scene.Build();
         Engine.Frame();
         return game;
