@@ -52,6 +52,6 @@ public class Util {
         if (num > -1 && num < _str_level.Length){
             return _str_level[num];
         }
-        return "" + num + "/40";
+        return "" + num + "/" + maxLevel;
     }
 }
