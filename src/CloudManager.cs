@@ -1,6 +1,6 @@
 /*
  * Keeps a reusable set of clouds. Spawn takes the first cloud that isn't ALIVE, or else clones the
- * hidden, disabled template. Reset and Offset fan out to every cloud in the set, and optz is an
+ * hidden, disabled template. Reset and Offset fan out to every cloud in the set, and pool is an
  * array copy of the list that is rebuilt each time a cloud is added.
  */
 using UnityEngine;
@@ -8,7 +8,7 @@ using System.Collections.Generic;
 
 public class CloudManager {
     public Cloud Prefab;
-    private Cloud[] optz;
+    private Cloud[] pool;
     private List<Cloud> actives = new List<Cloud>();
 
     public CloudManager(Cloud prefab) {
@@ -20,19 +20,19 @@ public class CloudManager {
     }
 
     public void Reset() {
-        if (optz != null) {
-            for (int i = 0; i < optz.Length; ++i)
-                optz[i].Hide();
+        if (pool != null) {
+            for (int i = 0; i < pool.Length; ++i)
+                pool[i].Hide();
         }
     }
 
     public void Spawn(Vector3 pos, Color a, Color b) {
         Cloud inst = null;
 
-        if (optz != null) {
-            for (int i = 0; i < optz.Length && inst == null; ++i) {
-                if (!optz[i].ALIVE) {
-                    inst = optz[i];
+        if (pool != null) {
+            for (int i = 0; i < pool.Length && inst == null; ++i) {
+                if (!pool[i].ALIVE) {
+                    inst = pool[i];
                 }
             }
         }
@@ -46,7 +46,7 @@ public class CloudManager {
             inst.Init();
             inst.gameObject.SetActive(true);
             actives.Add(inst);
-            optz = actives.ToArray();
+            pool = actives.ToArray();
         }
 
         // Colours, position and ALIVE are reset on every spawn, whether the cloud is new or
@@ -57,9 +57,9 @@ public class CloudManager {
     }
 
     public void Offset(Vector2 amt) {
-        if (optz != null) {
-            for (int i = 0; i < optz.Length; ++i) {
-                optz[i].Offset(amt);
+        if (pool != null) {
+            for (int i = 0; i < pool.Length; ++i) {
+                pool[i].Offset(amt);
             }
         }
     }

@@ -1,7 +1,7 @@
 /*
  * Keeps reusable explosion particles in the same way as the cloud manager. SpawnGroup emits fifty
  * particles on a small ring. Spawn reuses the first hidden particle or clones the disabled
- * template. Offset lets each particle check whether it has left the bounds, and optz mirrors the
+ * template. Offset lets each particle check whether it has left the bounds, and pool mirrors the
  * list as an array.
  */
 using UnityEngine;
@@ -10,7 +10,7 @@ using System.Collections.Generic;
 public class ExplodeManager {
 
     public ExplodeObject Prefab;
-    private ExplodeObject[] optz;
+    private ExplodeObject[] pool;
     private List<ExplodeObject> actives = new List<ExplodeObject>();
 
     public ExplodeManager(ExplodeObject prefab) {
@@ -22,9 +22,9 @@ public class ExplodeManager {
     }
 
     public void Reset() {
-        if (optz != null) {
-            for (int i = 0; i < optz.Length; ++i)
-                optz[i].Hide();
+        if (pool != null) {
+            for (int i = 0; i < pool.Length; ++i)
+                pool[i].Hide();
         }
     }
 
@@ -43,10 +43,10 @@ public class ExplodeManager {
         ExplodeObject inst = null;
         bool isNew = true;
 
-        if (optz != null) {
-            for (int i = 0; i < optz.Length; ++i) {
-                if (!optz[i].ALIVE) {
-                    inst = optz[i];
+        if (pool != null) {
+            for (int i = 0; i < pool.Length; ++i) {
+                if (!pool[i].ALIVE) {
+                    inst = pool[i];
                     isNew = false;
                     break;
                 }
@@ -60,7 +60,7 @@ public class ExplodeManager {
             inst.trans.localScale = Prefab.trans.localScale;
             inst.gameObject.SetActive(true);
             actives.Add(inst);
-            optz = actives.ToArray();
+            pool = actives.ToArray();
         }
         
         // The direction is random rather than outward from the ring, and the int overload of
@@ -79,9 +79,9 @@ public class ExplodeManager {
     }
 
     public void Offset(Vector2 amt) {
-        if (optz != null) {
-            for (int i = 0; i < optz.Length; ++i) {
-                optz[i].Offset(amt);
+        if (pool != null) {
+            for (int i = 0; i < pool.Length; ++i) {
+                pool[i].Offset(amt);
             }
         }
     }

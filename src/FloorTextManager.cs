@@ -5,7 +5,7 @@ public class FloorTextManager
 {
     public FloorTextObject Prefab;
 
-    FloorTextObject[] optz;
+    FloorTextObject[] pool;
 
     List<FloorTextObject> actives = new List<FloorTextObject>();
 
@@ -18,54 +18,54 @@ public class FloorTextManager
 
     public void Reset()
     {
-        if (optz != null)
+        if (pool != null)
         {
-            for (int i = 0; i < optz.Length; i++)
+            for (int i = 0; i < pool.Length; i++)
             {
-                optz[i].Hide();
+                pool[i].Hide();
             }
         }
     }
 
     public void Spawn(string txt, Vector3 pos)
     {
-        FloorTextObject optzz = null;
+        FloorTextObject inst = null;
 
-        if (optz != null)
+        if (pool != null)
         {
-            for (int i = 0; i < optz.Length && optzz == null; i++)
+            for (int i = 0; i < pool.Length && inst == null; i++)
             {
-                if (!optz[i].ALIVE)
+                if (!pool[i].ALIVE)
                 {
-                    optzz = optz[i];
+                    inst = pool[i];
                 }
             }
         }
 
-        if (optzz == null)
+        if (inst == null)
         {
-            optzz = GameObject.Instantiate(Prefab);
-            optzz.trans.SetParent(Prefab.trans.parent);
-            optzz.trans.localScale = Prefab.trans.localScale;
+            inst = GameObject.Instantiate(Prefab);
+            inst.trans.SetParent(Prefab.trans.parent);
+            inst.trans.localScale = Prefab.trans.localScale;
 
-            optzz.gameObject.SetActive(true);
+            inst.gameObject.SetActive(true);
 
-            actives.Add(optzz);
-            optz = actives.ToArray();
+            actives.Add(inst);
+            pool = actives.ToArray();
         }
 
-        optzz.trans.position = pos;
-        optzz.txt.text = txt;
-        optzz.ALIVE = true;
+        inst.trans.position = pos;
+        inst.txt.text = txt;
+        inst.ALIVE = true;
     }
 
     public void Offset(Vector2 amt)
     {
-        if (optz != null)
+        if (pool != null)
         {
-            for (int i = 0; i < optz.Length; i++)
+            for (int i = 0; i < pool.Length; i++)
             {
-                optz[i].Offset(amt);
+                pool[i].Offset(amt);
             }
         }
     }

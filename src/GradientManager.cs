@@ -5,7 +5,7 @@ public class GradientManager
 {
     public GradientObject Prefab;
 
-    GradientObject[] optz;
+    GradientObject[] pool;
 
     List<GradientObject> actives = new List<GradientObject>();
 
@@ -18,62 +18,62 @@ public class GradientManager
 
     public void Reset()
     {
-        if (optz != null)
+        if (pool != null)
         {
-            for (int i = 0; i < optz.Length; i++)
+            for (int i = 0; i < pool.Length; i++)
             {
-                optz[i].Hide();
+                pool[i].Hide();
             }
         }
     }
 
     public void Spawn(Vector3 scale, Vector3 pos, Color colorBot, Color colorTop)
     {
-        GradientObject optzz = null;
+        GradientObject inst = null;
 
-        if (optz != null)
+        if (pool != null)
         {
-            for (int i = 0; i < optz.Length && optzz == null; i++)
+            for (int i = 0; i < pool.Length && inst == null; i++)
             {
-                if (!optz[i].ALIVE)
+                if (!pool[i].ALIVE)
                 {
-                    optzz = optz[i];
+                    inst = pool[i];
                 }
             }
         }
 
-        if (optzz == null)
+        if (inst == null)
         {
-            optzz = GameObject.Instantiate(Prefab);
-            optzz.trans.SetParent(Prefab.trans.parent);
-            optzz.trans.localScale = Prefab.trans.localScale;
+            inst = GameObject.Instantiate(Prefab);
+            inst.trans.SetParent(Prefab.trans.parent);
+            inst.trans.localScale = Prefab.trans.localScale;
 
-            optzz.gameObject.SetActive(true);
+            inst.gameObject.SetActive(true);
 
-            actives.Add(optzz);
-            optz = actives.ToArray();
+            actives.Add(inst);
+            pool = actives.ToArray();
         }
 
         scale.x = 10;
-        optzz.Height = scale.y;
+        inst.Height = scale.y;
 
-        optzz.trans.localScale = scale;
+        inst.trans.localScale = scale;
 
-        optzz.trans.position = pos;
+        inst.trans.position = pos;
 
-        optzz.spriteRenderer.material.SetColor("_ColorT", colorTop);
-        optzz.spriteRenderer.material.SetColor("_ColorB", colorBot);
+        inst.spriteRenderer.material.SetColor("_ColorT", colorTop);
+        inst.spriteRenderer.material.SetColor("_ColorB", colorBot);
 
-        optzz.ALIVE = true;
+        inst.ALIVE = true;
     }
 
     public void Offset(Vector2 amt)
     {
-        if (optz != null)
+        if (pool != null)
         {
-            for (int i = 0; i < optz.Length; i++)
+            for (int i = 0; i < pool.Length; i++)
             {
-                optz[i].Offset(amt);
+                pool[i].Offset(amt);
             }
         }
     }

@@ -46,7 +46,7 @@ public class LayerMaker : MonoBehaviour
 
                     for (int i= start; i< Layers; ++i)
                     {
-                        var newOb = (ObstacleObject)Instantiate(Original);
+                        var newOb = Instantiate(Original);
                         newOb.trans.SetParent(this.transform);
                         newOb.trans.localPosition = new Vector3(0, -i * (layerHeight + layerSpread), 0);
                         if (newOb.MY_SHAPE == SHAPE.MINUS)

@@ -4,7 +4,7 @@ using UnityEngine;
 public class ObstacleManager
 {
     public ObstacleObject Prefab;
-    private ObstacleObject[] optz;
+    private ObstacleObject[] pool;
     private List<ObstacleObject> actives= new List<ObstacleObject>();
 
     public ObstacleManager(ObstacleObject prefab) {
@@ -14,51 +14,51 @@ public class ObstacleManager
 
     public void Reset()
     {
-        if (optz != null)
+        if (pool != null)
         {
-            for (int i =0; i <optz.Length; ++i)
+            for (int i =0; i <pool.Length; ++i)
             {
-                optz[i].Hide();
+                pool[i].Hide();
             }
         }
     }
 
     public void Spawn(ObstacleObject original, Vector3 position, float levelHeight)
     {
-        ObstacleObject shylmon = null;
-        bool firstActive = true;
-        if (optz != null)
+        ObstacleObject inst = null;
+        bool isNew = true;
+        if (pool != null)
         {
-            for (int i = 0; i < optz.Length; ++i)
+            for (int i = 0; i < pool.Length; ++i)
             {
-                if (!optz[i].ALIVE)
+                if (!pool[i].ALIVE)
                 {
-                    shylmon = optz[i];
-                    firstActive = false;
+                    inst = pool[i];
+                    isNew = false;
                     break;
                 }
             }
         }
-        if (firstActive) {
-            shylmon = (ObstacleObject)ObstacleObject.Instantiate(Prefab);
-            shylmon.name = string.Empty;
-            actives.Add(shylmon);
-            optz = actives.ToArray();
+        if (isNew) {
+            inst = ObstacleObject.Instantiate(Prefab);
+            inst.name = string.Empty;
+            actives.Add(inst);
+            pool = actives.ToArray();
         }
 
-        shylmon.Copy(original, position);
-        shylmon.ALIVE = true;
-        shylmon.LevelHeight = levelHeight;
+        inst.Copy(original, position);
+        inst.ALIVE = true;
+        inst.LevelHeight = levelHeight;
     }
 
     public void Offset(Vector2 off1, Vector2 off2)
     {
 
-        if (optz != null)
+        if (pool != null)
         {
-            for (int i = 0; i < optz.Length; ++i)
+            for (int i = 0; i < pool.Length; ++i)
             {
-                optz[i].Offset(off1, off2);
+                pool[i].Offset(off1, off2);
             }
         }
     }

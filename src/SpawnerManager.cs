@@ -4,7 +4,7 @@ using UnityEngine;
 public class SpawnerManager
 {
     public SpawnerObject Prefab;
-    private SpawnerObject[] optz;
+    private SpawnerObject[] pool;
     private List<SpawnerObject> actives = new List<SpawnerObject>();
 
     public SpawnerManager(SpawnerObject prefab) {
@@ -15,42 +15,42 @@ public class SpawnerManager
 
     public void Reset()
     {
-        if (optz != null)
+        if (pool != null)
         {
-            for (int i = 0; i < optz.Length; ++i)
+            for (int i = 0; i < pool.Length; ++i)
             {
-                optz[i].Hide();
+                pool[i].Hide();
             }
         }
     }
 
     public void Spawn(ObstacleObject obj, Vector3 position, float spawnHeight)
     {
-        SpawnerObject shylmon = null;
-        if (optz != null)
+        SpawnerObject inst = null;
+        if (pool != null)
         {
-            for (int i = 0; i < optz.Length && shylmon == null; ++i)
+            for (int i = 0; i < pool.Length && inst == null; ++i)
             {
-                if (!optz[i].ALIVE)
+                if (!pool[i].ALIVE)
                 {
-                    shylmon = optz[i];
+                    inst = pool[i];
                 }
             }
         }
-        if (shylmon == null) {
-            shylmon = (SpawnerObject)SpawnerObject.Instantiate(Prefab);
-            shylmon.trans.SetParent(Prefab.trans.parent);
-            shylmon.trans.localScale = Prefab.trans.localScale;
-            shylmon.gameObject.SetActive(true);
-            actives.Add(shylmon);
-            optz = actives.ToArray();
+        if (inst == null) {
+            inst = SpawnerObject.Instantiate(Prefab);
+            inst.trans.SetParent(Prefab.trans.parent);
+            inst.trans.localScale = Prefab.trans.localScale;
+            inst.gameObject.SetActive(true);
+            actives.Add(inst);
+            pool = actives.ToArray();
         }
-        shylmon.SpawnHeight = spawnHeight;
-        shylmon.SpawnRate = obj.SpawnRate;
-        shylmon.SpawnTimer = 0F;
-        shylmon.obstacleObject = obj;
-        shylmon.trans.position = position;
-        shylmon.ALIVE = true;
+        inst.SpawnHeight = spawnHeight;
+        inst.SpawnRate = obj.SpawnRate;
+        inst.SpawnTimer = 0F;
+        inst.obstacleObject = obj;
+        inst.trans.position = position;
+        inst.ALIVE = true;
 
         if (obj.InitialSpawn)
         {
@@ -65,11 +65,11 @@ public class SpawnerManager
     public void Offset(Vector2 amt)
     {
 
-        if (optz != null)
+        if (pool != null)
         {
-            for (int i = 0; i < optz.Length; ++i)
+            for (int i = 0; i < pool.Length; ++i)
             {
-                optz[i].Offset(amt);
+                pool[i].Offset(amt);
             }
         }
     }

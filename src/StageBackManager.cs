@@ -1,6 +1,6 @@
 /*
  * Pools background shapes cloned from one prefab. Spawn revives the first dead shape or clones a
- * new one, Offset scrolls every shape, and Reset hides them all. The optz array mirrors actives
+ * new one, Offset scrolls every shape, and Reset hides them all. The pool array mirrors actives
  * and is rebuilt only when the pool grows.
  */
 using System.Collections.Generic;
@@ -17,21 +17,21 @@ public class StageBackManager {
         // when they are created.
         prefab.gameObject.SetActive(false);
     }
-    StageBackObject[] optz = null;
+    StageBackObject[] pool = null;
     public void Reset(){
-        if (optz != null){
-            for (int i = 0; i < optz.Length; i++){
-                optz[i].Hide();
+        if (pool != null){
+            for (int i = 0; i < pool.Length; i++){
+                pool[i].Hide();
             }
         }
     }
     public void Spawn(Vector3 scale, Vector3 pos, Color color){
 
         StageBackObject temp = null;
-        if (optz != null){
-            for (int i = 0; i < optz.Length && temp == null; i++){
-                if (!optz[i].ALIVE){
-                    temp = optz[i];
+        if (pool != null){
+            for (int i = 0; i < pool.Length && temp == null; i++){
+                if (!pool[i].ALIVE){
+                    temp = pool[i];
                 }
             }
         }
@@ -42,7 +42,7 @@ public class StageBackManager {
             temp.gameObject.SetActive(true);
 
             actives.Add(temp);
-            optz = actives.ToArray();
+            pool = actives.ToArray();
         }
 
         // Stored so that Offset can hide the shape only after it has dropped this far below the
@@ -59,9 +59,9 @@ public class StageBackManager {
     }
 
     public void Offset(Vector2 amt){
-        if (optz != null){
-            for (int i = 0; i < optz.Length; i++){
-                optz[i].Offset(amt);
+        if (pool != null){
+            for (int i = 0; i < pool.Length; i++){
+                pool[i].Offset(amt);
             }
         }
     }

@@ -98,7 +98,7 @@ public class JobTests
         Assert.Equal(int.Parse(game.GameScoreText.text), PlayerPrefs.GetInt("hhh", -1));
         Assert.Equal(0, PlayerPrefs.GetInt("lll", -1));
 
-        ExplodeObject[] parts = (ExplodeObject[])Field(Field(game, "explodeManager"), "optz");
+        ExplodeObject[] parts = (ExplodeObject[])Field(Field(game, "explodeManager"), "pool");
         Assert.Equal(50, parts.Length);
         Vector3[] starts = new Vector3[parts.Length];
         for (int i = 0; i < parts.Length; i++)
@@ -343,7 +343,7 @@ public class JobTests
     static ObstacleObject[] Obstacles(Game game, SHAPE shape)
     {
         object[] managers = (object[])Field(game, "obstacleManagers");
-        return (ObstacleObject[])Field(managers[(int)shape], "optz");
+        return (ObstacleObject[])Field(managers[(int)shape], "pool");
     }
 
     static object Field(object owner, string name)
