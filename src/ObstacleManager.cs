@@ -51,14 +51,14 @@ public class ObstacleManager
         inst.LevelHeight = levelHeight;
     }
 
-    public void Offset(Vector2 off1, Vector2 off2)
+    public void Offset(Vector2 amt, Vector2 scrollVelocity)
     {
 
         if (pool != null)
         {
             for (int i = 0; i < pool.Length; ++i)
             {
-                pool[i].Offset(off1, off2);
+                pool[i].Offset(amt, scrollVelocity);
             }
         }
     }

@@ -165,11 +165,11 @@ public class ObstacleObject : MonoBehaviour {
         }
     }
 
-    public void Offset(Vector2 off1, Vector2 off2) {
+    public void Offset(Vector2 amt, Vector2 scrollVelocity) {
         if (ALIVE) {
             if (IsWall)
             {
-                triggerDistanceY += off1.y;
+                triggerDistanceY += amt.y;
                 float y = rb2D.position.y;
                 if ((y + extends) < Game.MinBound.y)
                 {
@@ -185,26 +185,26 @@ public class ObstacleObject : MonoBehaviour {
                             var v = triggerVelocity * Time.fixedDeltaTime;
                             v = v.normalized * Mathf.Min(v.magnitude, triggerMoveLimitRemaining);
                             triggerMoveLimitRemaining -= v.magnitude;
-                            rb2D.velocity = off2 + (v / Time.fixedDeltaTime);
+                            rb2D.velocity = scrollVelocity + (v / Time.fixedDeltaTime);
                         }
                         else
                         {
-                            rb2D.velocity = off2;
+                            rb2D.velocity = scrollVelocity;
                         }
                     }
 
                     else
                     {
-                        rb2D.velocity = off2;
+                        rb2D.velocity = scrollVelocity;
                     }
                 }
             }
             else
             {
-                triggerDistanceY += off1.y;
-                LevelHeight = Mathf.Max(LevelHeight + off1.y, 0);
-                Vector2 rb2d = rb2D.position;
-                if ((rb2d.y - extends) > (Game.MaxBound.y + (LevelHeight)))
+                triggerDistanceY += amt.y;
+                LevelHeight = Mathf.Max(LevelHeight + amt.y, 0);
+                Vector2 position = rb2D.position;
+                if ((position.y - extends) > (Game.MaxBound.y + (LevelHeight)))
                 {
                     if (InBoundOnce)
                     {
@@ -215,7 +215,7 @@ public class ObstacleObject : MonoBehaviour {
                 {
                     InBoundOnce = true;
                 }
-                if ((rb2d.y + extends) < Game.MinBound.y)
+                if ((position.y + extends) < Game.MinBound.y)
                 {
                     Hide();
                 }
@@ -224,22 +224,22 @@ public class ObstacleObject : MonoBehaviour {
 
                 else if (LockPosition)
                 {
-                    ExpectedPosition.x += off1.x;
-                    ExpectedPosition.y += off1.y;
+                    ExpectedPosition.x += amt.x;
+                    ExpectedPosition.y += amt.y;
                     rb2D.MovePosition(ExpectedPosition);
                     var mt = 50;
-                    var agularvelocity = rb2D.angularVelocity;
-                    if (agularvelocity < -mt || agularvelocity > mt)
+                    var angularVelocity = rb2D.angularVelocity;
+                    if (angularVelocity < -mt || angularVelocity > mt)
                     {
-                        rb2D.angularVelocity = Mathf.Clamp(agularvelocity, -mt, mt);
+                        rb2D.angularVelocity = Mathf.Clamp(angularVelocity, -mt, mt);
                     }
                 }
 
                 else if (ForcedMove)
                 {
-                    var xx = ExpectedPosition.x - rb2d.x;
-                    var yy = ExpectedPosition.y - rb2d.y;
-                    var gravityv = off2;
+                    var xx = ExpectedPosition.x - position.x;
+                    var yy = ExpectedPosition.y - position.y;
+                    var gravityv = scrollVelocity;
 
                     if (xx < -0.000001F || xx > 0.000001F || yy < -0.000001F || yy > 0.000001F)
                     {
@@ -247,7 +247,7 @@ public class ObstacleObject : MonoBehaviour {
                         rb2D.gravityScale = 1F;
                     }
 
-                    if (rb2d.y < triggerPositionY || triggerDistanceY <= 0)
+                    if (position.y < triggerPositionY || triggerDistanceY <= 0)
                     {
                         if (triggerMoveLimitRemaining > 0)
                         {
@@ -258,14 +258,14 @@ public class ObstacleObject : MonoBehaviour {
                         }
                     }
 
-                    if (rb2d.y < FreefallY)
+                    if (position.y < FreefallY)
                     {
                         ForcedMove = false;
                         rb2D.gravityScale = 1F;
                     }
                     rb2D.velocity = gravityv;
 
-                    ExpectedPosition = rb2d + (gravityv * Time.fixedDeltaTime);
+                    ExpectedPosition = position + (gravityv * Time.fixedDeltaTime);
                 }
 
                 else
@@ -278,10 +278,10 @@ public class ObstacleObject : MonoBehaviour {
                     }
 
                     var mt = 200;
-                    var agularvelocity = rb2D.angularVelocity;
-                    if (agularvelocity < -mt || agularvelocity > mt)
+                    var angularVelocity = rb2D.angularVelocity;
+                    if (angularVelocity < -mt || angularVelocity > mt)
                     {
-                        rb2D.angularVelocity = Mathf.Clamp(agularvelocity, -mt, mt);
+                        rb2D.angularVelocity = Mathf.Clamp(angularVelocity, -mt, mt);
                     }
                 }
             }
