@@ -12,7 +12,7 @@ public class LevelGroup : MonoBehaviour
     public void CleanUP()
     {
         allLevels.CleanUP();
-        List<LevelMOD> liggan = new List<LevelMOD>();
+        List<LevelMOD> kept = new List<LevelMOD>();
         for (int i =0; i< sepLevels.Length; ++i)
         {
             sepLevels[i].CleanUP();
@@ -20,11 +20,11 @@ public class LevelGroup : MonoBehaviour
             {
                 if (sepLevels[i].levels.Length > 0)
                 {
-                    liggan.Add(sepLevels[i]);
+                    kept.Add(sepLevels[i]);
                 }
             }
         }
-        sepLevels = liggan.ToArray();
+        sepLevels = kept.ToArray();
     }
 
     public Level[] RandomizeStart(int forbidden)
@@ -35,11 +35,11 @@ public class LevelGroup : MonoBehaviour
         {
             for (int i = 0; i < sepLevels.Length; ++i)
             {
-                var leves = sepLevels[i];
+                var group = sepLevels[i];
                 sepLevels[i].Randomize(forbidden);
-                for (int j = 0; j < leves.levels.Length; ++j)
+                for (int j = 0; j < group.levels.Length; ++j)
                 {
-                    levs.Add(leves.levels[j]);
+                    levs.Add(group.levels[j]);
                 }
             }
         }
@@ -82,13 +82,13 @@ public class LevelGroup : MonoBehaviour
 
         public void CleanUP()
         {
-            List<Level> liggan = new List<Level>();
+            List<Level> kept = new List<Level>();
             for (int i = 0; i < levels.Length; ++i)
             {
                 if (levels[i].gameObject.activeSelf)
-                    liggan.Add(levels[i]);
+                    kept.Add(levels[i]);
             }
-            levels = liggan.ToArray();
+            levels = kept.ToArray();
         }
     }
 }

@@ -56,8 +56,8 @@ public class SpawnerManager
         {
             for (int i =1; i <7; ++i)
             {
-                var shapeSizeer = (Time.fixedDeltaTime / Game.GlobalDelta.y) * obj.SpawnRate * obj.triggerVelocity;
-                Game.Instance.Spawn(obj, position - ((Vector3)shapeSizeer * i), spawnHeight);
+                var spacing = (Time.fixedDeltaTime / Game.GlobalDelta.y) * obj.SpawnRate * obj.triggerVelocity;
+                Game.Instance.Spawn(obj, position - ((Vector3)spacing * i), spawnHeight);
             }
         }
     }
