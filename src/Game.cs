@@ -595,17 +595,17 @@ public class Game : MonoBehaviour
         {
             if (reviveLevelSpawns.Count > 0)
             {
-                Color revisedColor;
+                Color nextColor;
                 if (reviveLevelSpawns.Count > 1)
                 {
-                    revisedColor = reviveLevelSpawns[1].color;
+                    nextColor = reviveLevelSpawns[1].color;
                 }
                 else
                 {
-                    revisedColor = queuedColor;
+                    nextColor = queuedColor;
                 }
 
-                AddLevel(reviveLevelSpawns[0].level, 0f, reviveLevelSpawns[0].color, revisedColor, false);
+                AddLevel(reviveLevelSpawns[0].level, 0f, reviveLevelSpawns[0].color, nextColor, false);
 
                 reviveLevelSpawns.RemoveAt(0);
             }
