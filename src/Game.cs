@@ -539,12 +539,10 @@ public class Game : MonoBehaviour
         }
     }
 
-    void AddLevel(Level requested, float extraSpace, Color curColor, Color nextColor, bool first)
+    void AddLevel(Level lev, float extraSpace, Color curColor, Color nextColor, bool first)
     {
-        float base_size = requested.UID >= 0 ? 1f : 0f;
-        float main_size = requested.UID >= 0 ? 2f : 0f;
-
-        Level lev = requested;
+        float base_size = lev.UID >= 0 ? 1f : 0f;
+        float main_size = lev.UID >= 0 ? 2f : 0f;
 
         lev.transform.position = new Vector3(0f, SpawnY + base_size + extraSpace, 0f);
 

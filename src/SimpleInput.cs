@@ -26,9 +26,6 @@ public class SimpleInput : MonoBehaviour
             }
 
             Vector3 pointer = Camera.main.ScreenToWorldPoint(tmpMousePosition);
-            Vector3 lastPointer= Camera.main.ScreenToWorldPoint(LastInput);
-
-            Vector3 mouseVelocity = (pointer - lastPointer);
             TargetPosition = pointer + new Vector3(0, 1+ (Mathf.Clamp01((Input.mousePosition.y-(Input.mousePosition.y*.1F))/ Screen.height) * 6), 0);
 
             LastInput = tmpMousePosition;
