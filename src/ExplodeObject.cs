@@ -26,11 +26,11 @@ public class ExplodeObject : MonoBehaviour {
     public void Offset(Vector2 amt) {
         if (ALIVE) {
             Vector2 p = rb2D.position;
-            float gs = 0.4f;
-            float minX = p.x - gs;
-            float maxX = p.x + gs;
-            float minY = p.y - gs;
-            float maxY = p.y + gs;
+            float halfSize = 0.4f;
+            float minX = p.x - halfSize;
+            float maxX = p.x + halfSize;
+            float minY = p.y - halfSize;
+            float maxY = p.y + halfSize;
             // Each test uses the far edge of the box, so a particle hides only after it has fully
             // left the bounds.
             if (maxX < Game.MinBound.x) { Hide(); }

@@ -679,9 +679,9 @@ public class Game : MonoBehaviour
                 {
                     int ra = UnityEngine.Random.Range(i, clrLength);
 
-                    Color temc = Colors[i];
+                    Color tmp = Colors[i];
                     Colors[i] = Colors[ra];
-                    Colors[ra] = temc;
+                    Colors[ra] = tmp;
                 }
             } while (Colors[GetRandomColorID] == lastColor);
 
