@@ -7,7 +7,6 @@ public class SimpleInput : MonoBehaviour
     public Rigidbody2D body;
     public Vector3 TargetPosition;
 
-    Vector3 LastInput = Vector3.zero;
     // Use this for initialization
     void Awake()
     {
@@ -21,14 +20,12 @@ public class SimpleInput : MonoBehaviour
             Vector3 tmpMousePosition = Input.mousePosition;
             if(FreshInput)
             {
-                LastInput = tmpMousePosition;
                 TargetPosition = body.position;
             }
 
             Vector3 pointer = Camera.main.ScreenToWorldPoint(tmpMousePosition);
             TargetPosition = pointer + new Vector3(0, 1+ (Mathf.Clamp01((Input.mousePosition.y-(Input.mousePosition.y*.1F))/ Screen.height) * 6), 0);
 
-            LastInput = tmpMousePosition;
             FreshInput = false;
         }
         else
